@@ -102,10 +102,11 @@ public static class PlayerLoop {
 			if (started.Add (b)) b.Send ("Start");
 			b.Send ("Update");
 		}
+		var colliders = Live<Collider> ();
 		foreach (var body in Live<Rigidbody> ()) {
 			body.velocity.y -= 9.81f * Time.deltaTime;
 			body.transform.position += body.velocity * Time.deltaTime;
-			foreach (var c in Live<Collider> ())
+			foreach (var c in colliders)
 				if (body.gameObject && c.gameObject && c.gameObject != body.gameObject && Vector3.Distance (c.transform.position, body.transform.position) < 1)
 					foreach (var b in body.gameObject.components.OfType<MonoBehaviour> ())
 						b.Send ("OnCollisionEnter", new Collision { gameObject = c.gameObject });
