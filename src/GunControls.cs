@@ -20,7 +20,7 @@ public class GunControls : MonoBehaviour {
 	void Update () {
 		// The timer counts just past zero; firing needs it negative, so shots are at least
 		// fireDelay seconds apart.
-		if (nextFire > 0.0f) {
+		if (nextFire >= 0.0f) {
 			nextFire -= Time.deltaTime;
 		}
 

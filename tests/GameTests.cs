@@ -57,6 +57,13 @@ public class GameTests {
 		Assert.Null (Find ("Projectile(Clone)"));
 		Run (1, "Fire1=1");
 		Assert.NotNull (Find ("Projectile(Clone)"));
+		var camera = Find ("Camera");
+		camera.GetComponent<GunControls> ().fireDelay = 0;
+		Run (101);
+		Run (1, "Fire1=1");
+		camera.transform.position = new Vector3 (0, 9, 0);
+		Run (1, "Fire1=1");
+		Assert.Equal (2, PlayerLoop.scene.FindAll (g => g.name == "Projectile(Clone)").Count);
 	}
 
 	[Fact]
