@@ -10,9 +10,9 @@ public class GlobalKeyHandler : MonoBehaviour {
 		// GetKey is true on every held frame, so holding R keeps resetting the count to 10.
 		if (Input.GetKey(KeyCode.R)) {
 			//poll for the spawn script
-			TestSpawn _spawnr = FindObjectOfType<TestSpawn>();
+			TestSpawn spawner = FindObjectOfType<TestSpawn>();
 			//queue another wave of enemies
-			_spawnr.numEnemies = 10;
+			spawner.numEnemies = 10;
 		}
 	}
 }
