@@ -30,8 +30,7 @@ public class GunControls : MonoBehaviour {
 			GameObject shot = (GameObject)Instantiate (projectile);
 
 			//set transform
-			Quaternion rotation = transform.rotation;
-			shot.transform.rotation = rotation;
+			shot.transform.rotation = transform.rotation;
 			shot.transform.position = transform.position;
 
 			//get rigidbody
